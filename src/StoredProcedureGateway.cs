@@ -234,7 +234,7 @@ public class StoredProcedureGateway
      }
      public void update_cordinator(CrmRecord d)
      {
-         cmd = new SqlCommand("insert_coordinator", con);
+         cmd = new SqlCommand("update_coordinator", con);
          cmd.CommandType = CommandType.StoredProcedure;
          cmd.Parameters.AddWithValue("@cordi_id", d.coordinator_id);
          cmd.Parameters.AddWithValue("@co_comp_id", d.co_comp_id);
