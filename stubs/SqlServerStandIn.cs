@@ -8,8 +8,10 @@ using System.Data;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 
+Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 var listener = new TcpListener(IPAddress.Loopback, args.Length > 0 ? int.Parse(args[0]) : 1433);
 listener.Start();
 while (true)
@@ -31,6 +33,7 @@ class Session
     readonly BinaryWriter w;
     MySqlConnection db;
     int packetSize = 4096;
+    long transaction;
 
     public Session(TcpClient client)
     {
@@ -105,10 +108,13 @@ class Session
                 break;
             case 0x01: // SQL batch
                 int at = Headers(data);
-                await Execute(Encoding.Unicode.GetString(data, at, data.Length - at), new List<MySqlParameter>(), false);
+                await Execute(TSql(Encoding.Unicode.GetString(data, at, data.Length - at)), new List<MySqlParameter>(), false);
                 break;
             case 0x03:
                 await Rpc(data);
+                break;
+            case 0x0E:
+                await Transaction(BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(Headers(data))));
                 break;
             default:
                 Error(50000, "The stand-in does not take TDS message type " + type);
@@ -137,6 +143,8 @@ class Session
         {
             db = new MySqlConnection(settings.ConnectionString);
             await db.OpenAsync();
+            using var mode = new MySqlCommand("SET sql_mode = CONCAT(@@sql_mode, ',MSSQL')", db);
+            await mode.ExecuteNonQueryAsync();
         }
         catch (MySqlException e)
         {
@@ -162,8 +170,9 @@ class Session
     {
         int at = Headers(data);
         int nameLength = BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at));
-        string procedure = Encoding.Unicode.GetString(data, at + 2, nameLength * 2);
-        at += 4 + nameLength * 2;
+        // A procedure named by its ProcID: sp_executesql (10) is the only one that the callers send.
+        string procedure = nameLength == 0xFFFF ? "sp_executesql" : Encoding.Unicode.GetString(data, at + 2, nameLength * 2);
+        at += 4 + (nameLength == 0xFFFF ? 2 : nameLength * 2);
         var parameters = new List<MySqlParameter>();
         while (at < data.Length)
         {
@@ -173,10 +182,28 @@ class Session
             object value = Value(data, ref at);
             parameters.Add(new MySqlParameter(name, useDefault ? DBNull.Value : value));
         }
-        await Execute(procedure, parameters, true);
+        if (procedure != "sp_executesql")
+            await Execute(procedure, parameters, true, CommandType.StoredProcedure);
+        else // @stmt and @params come first, unnamed; the values follow, named as in @params
+            await Execute(TSql((string)parameters[0].Value), parameters.Skip(2).ToList(), true);
     }
 
-    // A parameter's TYPE_INFO and value: INTN for ints, NVARCHAR for strings.
+    // What LINQ to SQL writes that MariaDB does not take as written: the dbo schema, and the identity
+    // read-back that follows an INSERT with no semicolon.
+    static string TSql(string text) =>
+        Regex.Replace(text.Replace("[dbo].", ""), @"\s+SELECT CONVERT\(Int,SCOPE_IDENTITY\(\)\)", ";\nSELECT LAST_INSERT_ID()");
+
+    // Begin (5), commit (7) and rollback (8), run as MariaDB's transaction on this session.
+    async Task Transaction(int request)
+    {
+        var descriptor = new byte[] { 8 }.Concat(BitConverter.GetBytes(request == 5 ? ++transaction : transaction)).ToArray();
+        if (request == 5) EnvChange(8, descriptor, new byte[] { 0 });
+        else EnvChange((byte)(request == 7 ? 9 : 10), new byte[] { 0 }, descriptor);
+        await Execute(request == 5 ? "START TRANSACTION" : request == 7 ? "COMMIT" : "ROLLBACK", new List<MySqlParameter>(), false);
+    }
+
+    // A parameter's TYPE_INFO and value: INTN for ints, NVARCHAR and VARCHAR (in PLP chunks for MAX) for
+    // strings.
     static object Value(byte[] data, ref int at)
     {
         byte type = data[at++];
@@ -193,22 +220,37 @@ class Session
                 _ => BinaryPrimitives.ReadInt64LittleEndian(data.AsSpan(at - 8)),
             };
         }
-        if (type != 0xE7) throw new NotSupportedException("The stand-in does not take parameters of TDS type 0x" + type.ToString("X2"));
-        at += 9;
-        int bytes = BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at - 2));
-        if (bytes == 0xFFFF) return DBNull.Value;
-        at += bytes;
-        return Encoding.Unicode.GetString(data, at - bytes, bytes);
+        if (type != 0xE7 && type != 0xA7) throw new NotSupportedException("The stand-in does not take parameters of TDS type 0x" + type.ToString("X2"));
+        bool chunked = BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at)) == 0xFFFF;
+        at += 7;
+        var text = new MemoryStream();
+        if (chunked)
+        {
+            at += 8;
+            if (BinaryPrimitives.ReadUInt64LittleEndian(data.AsSpan(at - 8)) == ulong.MaxValue) return DBNull.Value;
+            for (int length; (length = BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(at))) > 0; at += 4 + length)
+                text.Write(data, at + 4, length);
+            at += 4;
+        }
+        else
+        {
+            int length = BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at));
+            at += 2;
+            if (length == 0xFFFF) return DBNull.Value;
+            text.Write(data, at, length);
+            at += length;
+        }
+        return (type == 0xE7 ? Encoding.Unicode : Encoding.GetEncoding(1252)).GetString(text.ToArray());
     }
 
-    async Task Execute(string text, List<MySqlParameter> parameters, bool procedure)
+    async Task Execute(string text, List<MySqlParameter> parameters, bool rpc, CommandType type = CommandType.Text)
     {
-        byte done = procedure ? DONEINPROC : DONE;
+        byte done = rpc ? DONEINPROC : DONE;
         ushort status = COUNT;
         long count = 0;
         try
         {
-            using var command = new MySqlCommand(text, db) { CommandType = procedure ? CommandType.StoredProcedure : CommandType.Text };
+            using var command = new MySqlCommand(text, db) { CommandType = type };
             command.Parameters.AddRange(parameters.ToArray());
             using var reader = await command.ExecuteReaderAsync();
             do
@@ -223,7 +265,7 @@ class Session
             status = ERROR;
         }
         if (count < 0) status &= unchecked((ushort)~COUNT);
-        if (!procedure)
+        if (!rpc)
         {
             Done(DONE, status, count);
             return;
