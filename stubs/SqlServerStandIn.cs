@@ -52,7 +52,7 @@ class Session
                 while ((message = await ReadMessage()) != null)
                 {
                     await Answer(message[0], message.AsMemory(1).ToArray());
-                    await Send(0x04);
+                    await Send();
                 }
             }
             catch (IOException) { }
@@ -78,7 +78,8 @@ class Session
         }
     }
 
-    async Task Send(byte type)
+    // The answer, as tabular-result packets of the size that the login agreed.
+    async Task Send()
     {
         var data = tokens.ToArray();
         tokens.SetLength(0);
@@ -87,7 +88,7 @@ class Session
         {
             int length = Math.Min(chunk, data.Length - at);
             var packet = new byte[length + 8];
-            packet[0] = type;
+            packet[0] = 0x04;
             packet[1] = (byte)(at + length >= data.Length ? 1 : 0);
             BinaryPrimitives.WriteUInt16BigEndian(packet.AsSpan(2), (ushort)packet.Length);
             packet[6] = (byte)id++;
@@ -125,8 +126,9 @@ class Session
 
     async Task Login(byte[] data)
     {
-        string Field(int at) => Encoding.Unicode.GetString(data, BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at)), BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at + 2)) * 2);
-        var password = Encoding.Unicode.GetBytes(Field(44));
+        byte[] Bytes(int at) => data.AsSpan(BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at)), BinaryPrimitives.ReadUInt16LittleEndian(data.AsSpan(at + 2)) * 2).ToArray();
+        string Field(int at) => Encoding.Unicode.GetString(Bytes(at));
+        var password = Bytes(44);
         for (int i = 0; i < password.Length; i++)
         {
             int b = password[i] ^ 0xA5;

@@ -4,7 +4,7 @@
 # Installs what is missing from Debian's packages first. Running it again restarts the stand-in.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-if ! command -v mono >/dev/null || ! command -v mariadbd >/dev/null; then
+if ! command -v mono >/dev/null || [ ! -x /usr/sbin/mariadbd ]; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mariadb-server
 fi
