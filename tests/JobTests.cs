@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
-// Jobs 2 to 13: each group of CrmRecord calls through StoredProcedureGateway to the database.
+// Jobs 1 to 13: each group of CrmRecord calls through StoredProcedureGateway to the database.
 public class JobTests
 {
     readonly CrmRecord crm = new CrmRecord();
@@ -36,6 +36,24 @@ public class JobTests
             Assert.Null(Row(list(), idColumn, id));
         }
         return added;
+    }
+
+    [Fact]
+    public void Registrations()
+    {
+        string user = Unique("u");
+        crm.insertreg1(new CrmRecord { F_name = "Asha", l_name = "Rao", U_name = user, Password = "pw", GENDER = "F", AGE = 30,
+            DateOfBirth = "1994-05-01", EMAIL = "asha@example.com", STATE = "Goa", CITY = "Panaji" });
+        DataRow row = Row(crm.getreg(), "user_name", user);
+        Assert.Equal("asha@example.com", row["email"]);
+
+        crm.updatereg1(new CrmRecord { UserId = (int)row["user_id"], F_name = "Asha", l_name = "Rao", U_name = user, Password = "pw",
+            GENDER = "F", AGE = 31, DateOfBirth = "1994-05-01", EMAIL = "asha@example.org", STATE = "Goa", CITY = "Margao" });
+        row = Row(crm.getreg(), "user_name", user);
+        Assert.Equal(new object[] { 31, "asha@example.org", "Margao" }, new[] { row["age"], row["email"], row["city"] });
+
+        crm.deletereg1(new CrmRecord { UserId = (int)row["user_id"] });
+        Assert.Null(Row(crm.getreg(), "user_name", user));
     }
 
     [Fact]
