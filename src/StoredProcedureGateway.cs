@@ -20,8 +20,14 @@ public class StoredProcedureGateway
         if (con.State == ConnectionState.Broken || (con.State == ConnectionState.Closed))
         {
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
 	}

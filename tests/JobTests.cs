@@ -164,9 +164,16 @@ public class JobTests
         id => crm.delete_product1(new CrmRecord { ProductId = id }));
 
     [Fact]
-    public void ARowTheDatabaseRefusesThrowsSqlException()
+    public void ARowTheDatabaseRefusesThrowsSqlExceptionAndTheNextCallStillRuns()
     {
-        var e = Assert.Throws<SqlException>(() => crm.insert_product1(new CrmRecord { PRODUCT_NAME = new string('x', 51) }));
+        var gateway = new StoredProcedureGateway();
+        var e = Assert.Throws<SqlException>(() => gateway.insert_PRODUCT(new CrmRecord { PRODUCT_NAME = new string('x', 51) }));
         Assert.Contains("product_name", e.Message);
+
+        string name = Unique("p");
+        gateway.insert_PRODUCT(new CrmRecord { PRODUCT_NAME = name });
+        DataRow added = Row(gateway.PRODUCT_selectdata(), "product_name", name);
+        Assert.NotNull(added);
+        gateway.delete_PRODUCT(new CrmRecord { ProductId = (int)added["product_id"] });
     }
 }
